@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class Menu : MonoBehaviour {
+
+	public bool paused;
+
+	void OnGUI(){
+		
+
+		if (paused) {
+						GUI.Box (new Rect (140, 100, 100, 90), "Game Paused");
+						if (GUI.Button (new Rect (144, 130, 80, 20), "Rety")) {
+
+								Application.LoadLevel (Application.loadedLevel);
+
+						}
+						if (GUI.Button (new Rect (144, 160, 80, 20), "Quit")) {
+								Application.Quit ();
+
+						}
+				}
+
+
+
+
+		}
+
+
+
+	/// <summary>
+	/// Time scale follows paused on every physics step; P flips it on every step it is held.
+	/// </summary>
+	void FixedUpdate () {
+		
+		
+		if (paused) {
+			
+			Time.timeScale = 0;
+			
+			
+		}
+		
+		if (paused == false) {
+			
+			Time.timeScale = 1;
+			
+			
+		}
+
+
+
+		if (Input.GetKey(KeyCode.P)) 
+		{
+			paused = !paused;
+			
+			
+		}
+
+
+
+
+		}
+
+	}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class waveSpawner : MonoBehaviour
+{
+	public GameObject prefab;
+	public GameObject prefab2;
+	public GameObject prefab3;
+
+	public Transform wavePos1;
+	public Transform wavePos2;
+	public Transform wavePos3;
+	public GameObject wavespaw;
+
+	public Transform Pos1;
+	public Transform Pos2;
+	public Transform Pos3;
+	public Transform Pos4;
+	public Transform Pos5;
+
+	void FixedUpdate()
+	{
+		// GetKeyDown read inside FixedUpdate can miss a press or catch it twice, depending on how
+		// the frame timing falls.
+		if(Input.GetKeyDown(KeyCode.S))
+		{
+			Spawn();
+		}
+
+	}
+	
+	public void Spawn()
+	{
+		// Each call places five copies of prefab, one at each of Pos1 to Pos5, so pressing it
+		// repeatedly stacks more copies.
+		GameObject spawner = Instantiate(prefab, Pos1.position, Pos1.rotation) as GameObject;
+		GameObject spawner2 = Instantiate(prefab, Pos2.position, Pos2.rotation) as GameObject;
+		GameObject spawner3 = Instantiate(prefab, Pos3.position, Pos3.rotation) as GameObject;
+		GameObject spawner4 = Instantiate(prefab, Pos4.position, Pos4.rotation) as GameObject;
+		GameObject spawner5 = Instantiate(prefab, Pos5.position, Pos5.rotation) as GameObject;
+	}
+
+
+}
