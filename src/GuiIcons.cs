@@ -16,7 +16,7 @@ public class GuiIcons : MonoBehaviour {
 		float y = Screen.height / 465.0f;
 		float x = Screen.width / 744.0f;
 
-		HPLo.transform.localScale = new Vector3(HPLo.transform.localScale.x*y , HPLo.transform.localScale.y * x ,HPLo.transform.localScale.z); 
+		HPLo.transform.localScale = new Vector3(HPLo.transform.localScale.x*x , HPLo.transform.localScale.y * y ,HPLo.transform.localScale.z); 
 		CoinLo.transform.localScale = new Vector3 (CoinLo.transform.localScale.x * x, CoinLo.transform.localScale.y *y, CoinLo.transform.localScale.z);
 	
 		Debug.Log (y);
