@@ -17,6 +17,11 @@ public class touchcontrols : MonoBehaviour
 
 	private bool crouch;
 
+	void Update()
+	{
+		Swipe();
+	}
+
 
 	public void Swipe()
 	{
