@@ -1,15 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// The stand-in's state is static: tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class ShopTests
 {
 	[Fact]
 	public void BuysHpAndThunderWhileTheCoinsLast()
 	{
-		Engine.Reset("Shop");
+		Host.Reset("Shop");
 		PlayerPrefs.SetInt("Coins", 9);
 		var go = new GameObject("Shop");
 		var shop = go.AddComponent<ShopGuiScript>();
