@@ -134,10 +134,16 @@ public class SideRunnerTests
 		thing.tag = "spawned";
 		var spawner = new GameObject("Waves").AddComponent<waveSpawner>();
 		spawner.prefab = Engine.Prefab(thing);
-		spawner.Pos1 = spawner.Pos2 = spawner.Pos3 = spawner.Pos4 = spawner.Pos5 = spawner.transform;
+		var spots = new[] { 1, 2, 3, 4, 5 }.Select(i => Host.Make("Pos", "Untagged", i).transform).ToArray();
+		spawner.Pos1 = spots[0];
+		spawner.Pos2 = spots[1];
+		spawner.Pos3 = spots[2];
+		spawner.Pos4 = spots[3];
+		spawner.Pos5 = spots[4];
 		Engine.Step();
 		Engine.Keys.Add(KeyCode.S);
 		Engine.Step(3);
-		Assert.Equal(5, GameObject.FindGameObjectsWithTag("spawned").Length);
+		var copies = GameObject.FindGameObjectsWithTag("spawned").Select(g => g.transform.position.z);
+		Assert.Equal(new[] { 1f, 2f, 3f, 4f, 5f }, copies.OrderBy(z => z));
 	}
 }

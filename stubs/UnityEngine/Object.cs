@@ -116,7 +116,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 		public Transform transform { get { return gameObject.transform; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
