@@ -14,7 +14,8 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> pending = new List<MonoBehaviour>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<KeyValuePair<GameObject, double>> dying = new List<KeyValuePair<GameObject, double>>();
-		static double now;
+		static double now, fixedNow;
+		internal static bool fixedStep;
 		static string levelToLoad;
 
 		/// <summary>The level names, in build order; LoadLevel takes a name or an index into it.</summary>
@@ -28,6 +29,9 @@ namespace UnityEngine
 		public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
 		public static Vector3 Acceleration;
 		public static Touch[] Touches = new Touch[0];
+		/// <summary>Unscaled seconds that a frame lasts. FixedUpdate runs once for each 0.02 s of
+		/// scaled time: none while time stands still, several in a long frame.</summary>
+		public static float FrameTime = 0.02f;
 
 		/// <summary>A point (screen points from the top left) that the next OnGUI clicks.</summary>
 		public static Vector2? Click;
@@ -42,7 +46,7 @@ namespace UnityEngine
 			scene.Clear(); pending.Clear(); routines.Clear(); dying.Clear(); Builders.Clear();
 			Keys.Clear(); keysBefore.Clear(); keysDown.Clear(); Axes.Clear(); Drawn.Clear();
 			Acceleration = new Vector3(0, 0, 0); Touches = new Touch[0]; Click = null;
-			now = 0; levelToLoad = null; QuitCalled = false; Time.timeScale = 1;
+			now = fixedNow = 0; FrameTime = 0.02f; levelToLoad = null; QuitCalled = false; Time.timeScale = 1;
 			PlayerPrefs.DeleteAll();
 			Levels.Clear(); Levels.AddRange(levels);
 			Application.loadedLevel = 0;
@@ -63,9 +67,9 @@ namespace UnityEngine
 			Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 		}
 
-		/// <summary>Runs frames: Awake then Start for scripts added since the last frame, then
-		/// FixedUpdate, bodies moving, Update, due coroutines and OnGUI; destroys and a level load
-		/// take effect at the end of the frame.</summary>
+		/// <summary>Runs frames: Awake then Start for scripts added since the last frame, then the
+		/// fixed steps (FixedUpdate, bodies moving), Update, due coroutines and OnGUI; destroys and
+		/// a level load take effect at the end of the frame.</summary>
 		public static void Step(int frames = 1)
 		{
 			for (int i = 0; i < frames; i++) Frame();
@@ -82,12 +86,16 @@ namespace UnityEngine
 			foreach (var b in waking) { b.awoken = true; b.Call("Awake"); }
 			foreach (var b in waking) if (Live(b)) b.Call("Start");
 
-			Run("FixedUpdate");
-			foreach (var g in scene)
+			for (fixedStep = true; fixedNow + 0.02f <= now + 1e-6; fixedNow += 0.02f)
 			{
-				if (g.rigidbody != null) g.transform.position += g.rigidbody.velocity * Time.deltaTime;
-				if (g.rigidbody2D != null) g.transform.position += (Vector3)(g.rigidbody2D.velocity * Time.deltaTime);
+				Run("FixedUpdate");
+				foreach (var g in scene)
+				{
+					if (g.rigidbody != null) g.transform.position += g.rigidbody.velocity * Time.deltaTime;
+					if (g.rigidbody2D != null) g.transform.position += (Vector3)(g.rigidbody2D.velocity * Time.deltaTime);
+				}
 			}
+			fixedStep = false;
 			Run("Update");
 			foreach (var r in routines.ToList())
 				if (r.due <= now + 1e-6 && routines.Contains(r) && Live(r.owner)) Advance(r);
@@ -163,8 +171,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f;
-		/// <summary>Each frame is 0.02 s of game time, scaled.</summary>
-		public static float deltaTime { get { return 0.02f * timeScale; } }
+		/// <summary>0.02 s in a fixed step; else the frame's time, scaled.</summary>
+		public static float deltaTime { get { return Engine.fixedStep ? 0.02f : Engine.FrameTime * timeScale; } }
 	}
 
 	public static class Application
