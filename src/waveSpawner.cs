@@ -17,10 +17,8 @@ public class waveSpawner : MonoBehaviour
 	public Transform Pos4;
 	public Transform Pos5;
 
-	void FixedUpdate()
+	void Update()
 	{
-		// GetKeyDown read inside FixedUpdate can miss a press or catch it twice, depending on how
-		// the frame timing falls.
 		if(Input.GetKeyDown(KeyCode.S))
 		{
 			Spawn();

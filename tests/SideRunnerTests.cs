@@ -141,6 +141,8 @@ public class SideRunnerTests
 		spawner.Pos4 = spots[3];
 		spawner.Pos5 = spots[4];
 		Engine.Step();
+		// Two fixed steps in each frame: the press still spawns one wave.
+		Engine.FrameTime = 0.04f;
 		Engine.Keys.Add(KeyCode.S);
 		Engine.Step(3);
 		var copies = GameObject.FindGameObjectsWithTag("spawned").Select(g => g.transform.position.z);
