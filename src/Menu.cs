@@ -28,9 +28,9 @@ public class Menu : MonoBehaviour {
 
 
 	/// <summary>
-	/// Time scale follows paused on every physics step; P flips it on every step it is held.
+	/// Time scale follows paused on every frame; each press of P flips it.
 	/// </summary>
-	void FixedUpdate () {
+	void Update () {
 		
 		
 		if (paused) {
@@ -49,7 +49,7 @@ public class Menu : MonoBehaviour {
 
 
 
-		if (Input.GetKey(KeyCode.P)) 
+		if (Input.GetKeyDown(KeyCode.P)) 
 		{
 			paused = !paused;
 			

@@ -103,20 +103,28 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PMenuPausesAndItsButtonsRetryAndQuit()
+	public void PKeyPausesAndResumesAndTheMenuRetriesAndQuits()
 	{
 		Host.Reset("Level1");
 		int builds = 0;
 		Engine.Builders["Level1"] = () => builds++;
 		new GameObject("Menu").AddComponent<Menu>();
 		Engine.Step();
-		Host.Hold(KeyCode.P);
+		// A press lasts a few frames, and it pauses once.
+		Engine.Keys.Add(KeyCode.P);
+		Engine.Step(2);
+		Engine.Keys.Remove(KeyCode.P);
 		Engine.Step();
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains(Engine.Drawn, d => d.Value == "Game Paused");
 		Engine.Press("Quit");
 		Engine.Step();
 		Assert.True(Engine.QuitCalled);
+		Host.Hold(KeyCode.P);
+		Engine.Step();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.DoesNotContain(Engine.Drawn, d => d.Value == "Game Paused");
+		Host.Hold(KeyCode.P);
 		Engine.Press("Rety");
 		Engine.Step();
 		Assert.Equal(1, builds);
