@@ -60,8 +60,8 @@ public class touchcontrols : MonoBehaviour
 				//swipe down
 				if( currentSwipe.normalized.y < 0)
 				{
-					// The downward swipe acts only when grounded is false.
-					if(currentSwipe.normalized.x > -0.5 && currentSwipe.normalized.x < 0.5 && grounded == false)
+					// The downward swipe acts only when grounded is true.
+					if(currentSwipe.normalized.x > -0.5 && currentSwipe.normalized.x < 0.5 && grounded == true)
 					{
 						
 						BoxCollider2D col2D = gameObject.GetComponent<BoxCollider2D>();

@@ -66,7 +66,7 @@ public class SideRunnerTests
 	}
 
 	[Fact]
-	public void SwipeUpJumpsAndSwipeDownCrouchesForAWhile()
+	public void SwipeUpJumpsAndSwipeDownCrouchesOnTheGroundForAWhile()
 	{
 		Host.Reset();
 		var go = Body("Player");
@@ -78,6 +78,9 @@ public class SideRunnerTests
 		Host.Swipe(100, 100, 100, 200);
 		Assert.Equal(7f, go.rigidbody2D.velocity.y);
 
+		Host.Swipe(100, 200, 100, 100);
+		Assert.True(box.enabled);
+		controls.grounded = true;
 		Host.Swipe(100, 200, 100, 100);
 		Assert.False(box.enabled);
 		Assert.Equal(2, controls.anime.GetInteger("runcrouchjump"));
