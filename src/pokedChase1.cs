@@ -25,14 +25,17 @@ public class pokedChase1 : MonoBehaviour
 		}
 		
 		// Only a "Ranger" collider sets poked, but any collider in the trigger starts the sound,
-		// the animation and a chase step.
+		// the animation and a chase step; while poked, FixedUpdate takes that step.
 		if(c.CompareTag("Ranger"))
 		{
 			poked = true;
 		}
 		
 		anime.SetBool("Running", true);
-		Chase();
+		if(poked == false)
+		{
+			Chase();
+		}
 	}
 
 

@@ -309,10 +309,10 @@ public class RunnerTests
 		go.SendMessage("OnTriggerStay", ranger);
 		Assert.True(go.audio.isPlaying);
 		Engine.Step(4);
-		Assert.Equal(1f, go.transform.position.z, 4);
+		Assert.Equal(0.8f, go.transform.position.z, 4);
 		go.SendMessage("OnTriggerExit", ranger);
 		Engine.Step(4);
-		Assert.Equal(1f, go.transform.position.z, 4);
+		Assert.Equal(0.8f, go.transform.position.z, 4);
 		Assert.False(go.GetComponent<Animator>().GetBool("Running"));
 	}
 
