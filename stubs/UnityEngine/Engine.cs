@@ -16,6 +16,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<GameObject, double>> dying = new List<KeyValuePair<GameObject, double>>();
 		static double now, fixedNow;
 		internal static bool fixedStep;
+		internal const float FixedDeltaTime = 0.02f;
 		static string levelToLoad;
 
 		/// <summary>The level names, in build order; LoadLevel takes a name or an index into it.</summary>
@@ -86,7 +87,7 @@ namespace UnityEngine
 			foreach (var b in waking) { b.awoken = true; b.Call("Awake"); }
 			foreach (var b in waking) if (Live(b)) b.Call("Start");
 
-			for (fixedStep = true; fixedNow + 0.02f <= now + 1e-6; fixedNow += 0.02f)
+			for (fixedStep = true; fixedNow + FixedDeltaTime <= now + 1e-6; fixedNow += FixedDeltaTime)
 			{
 				Run("FixedUpdate");
 				foreach (var g in scene)
@@ -172,7 +173,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		/// <summary>0.02 s in a fixed step; else the frame's time, scaled.</summary>
-		public static float deltaTime { get { return Engine.fixedStep ? 0.02f : Engine.FrameTime * timeScale; } }
+		public static float deltaTime { get { return Engine.fixedStep ? Engine.FixedDeltaTime : Engine.FrameTime * timeScale; } }
 	}
 
 	public static class Application
