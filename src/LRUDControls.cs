@@ -44,7 +44,7 @@ public class LRUDControls : MonoBehaviour {
 	public AudioClip coinsound,thundersound, SoundDied, SoundKey, SounRunning;
 
 	private static float widthR;
-	private static float lenghtR;
+	private static float heightR;
 
 
 
@@ -82,7 +82,7 @@ public class LRUDControls : MonoBehaviour {
 
 		// Every OnGUI rectangle below is laid out for 744x465 and scaled by these two ratios.
 		widthR = Screen.width / 744.0f;
-		lenghtR = Screen.height / 465.0f;
+		heightR = Screen.height / 465.0f;
 	}
 
 	
@@ -210,14 +210,14 @@ public class LRUDControls : MonoBehaviour {
 
 		if (paused) {
 			
-			GUI.Box(new Rect(200f*widthR,120f*lenghtR,350f*widthR,190*lenghtR),"Game Paused");
-			if (GUI.Button(new Rect(210f*widthR,lenghtR*170f,widthR*330f,lenghtR*40f),"Continue")) {
+			GUI.Box(new Rect(200f*widthR,120f*heightR,350f*widthR,190*heightR),"Game Paused");
+			if (GUI.Button(new Rect(210f*widthR,heightR*170f,widthR*330f,heightR*40f),"Continue")) {
 				Time.timeScale = 1f;
 				paused = !paused;
 				
 			}
 			
-			if (GUI.Button(new Rect(210f*widthR,230*lenghtR,330*widthR,40*lenghtR),"MainMenu")) {
+			if (GUI.Button(new Rect(210f*widthR,230*heightR,330*widthR,40*heightR),"MainMenu")) {
 				
 				TransScene.levelname = "MainMenu";
 				Application.LoadLevel("transitional");
@@ -228,7 +228,7 @@ public class LRUDControls : MonoBehaviour {
 
 
 		// Pause button at the bottom right of the 744x465 layout.
-		Rect aRect = new Rect(680f*widthR,405f*lenghtR , 50*widthR, 50*lenghtR);
+		Rect aRect = new Rect(680f*widthR,405f*heightR , 50*widthR, 50*heightR);
 		GUI.DrawTexture(aRect, pausbutton);
 		if (GUI.Button(aRect, "")) { paused = true; }
 

@@ -44,7 +44,7 @@ public class MoLRUD : MonoBehaviour {
 	
 	
 	private static float widthR;
-	private static float lenghtR;
+	private static float heightR;
 	
 	
 	void Awake() {
@@ -66,7 +66,7 @@ public class MoLRUD : MonoBehaviour {
 		coins.fontSize = 20 * Screen.height/465; 
 		
 		widthR = Screen.width / 744.0f;
-		lenghtR = Screen.height / 465.0f;
+		heightR = Screen.height / 465.0f;
 	}
 	/// <summary>
 	/// Time stops on the next physics step and the Won overlay appears.
@@ -257,13 +257,13 @@ public class MoLRUD : MonoBehaviour {
 		
 		if (paused) {
 			
-			GUI.Box(new Rect(200f*widthR,120f*lenghtR,350f*widthR,290*lenghtR),"Game Paused");
-			if (GUI.Button(new Rect(210f*widthR,lenghtR*160f,widthR*330f,lenghtR*40f),"Continue")) {
+			GUI.Box(new Rect(200f*widthR,120f*heightR,350f*widthR,290*heightR),"Game Paused");
+			if (GUI.Button(new Rect(210f*widthR,heightR*160f,widthR*330f,heightR*40f),"Continue")) {
 				Time.timeScale = 1f;
 				paused = !paused;
 				
 			}
-			if (GUI.Button(new Rect(210f*widthR,200f*lenghtR,330*widthR,40*lenghtR),"Quit")) {
+			if (GUI.Button(new Rect(210f*widthR,200f*heightR,330*widthR,40*heightR),"Quit")) {
 				
 				Application.Quit();
 				
@@ -273,13 +273,13 @@ public class MoLRUD : MonoBehaviour {
 		
 		if (won) {
 			
-			GUI.Box(new Rect(200f*widthR,120f*lenghtR,350f*widthR,290*lenghtR),"Won");
-			if (GUI.Button(new Rect(210f*widthR,lenghtR*160f,widthR*330f,lenghtR*40f),"Retry")) {
+			GUI.Box(new Rect(200f*widthR,120f*heightR,350f*widthR,290*heightR),"Won");
+			if (GUI.Button(new Rect(210f*widthR,heightR*160f,widthR*330f,heightR*40f),"Retry")) {
 				
 				Application.LoadLevel (Application.loadedLevel);
 				
 			}
-			if (GUI.Button(new Rect(210f*widthR,200f*lenghtR,330*widthR,40*lenghtR),"Quit")) {
+			if (GUI.Button(new Rect(210f*widthR,200f*heightR,330*widthR,40*heightR),"Quit")) {
 				
 				Application.Quit();
 				
@@ -289,13 +289,13 @@ public class MoLRUD : MonoBehaviour {
 
 		if (died) {
 			
-			GUI.Box(new Rect(200f*widthR,120f*lenghtR,350f*widthR,290*lenghtR),"You Lost");
-			if (GUI.Button(new Rect(210f*widthR,lenghtR*160f,widthR*330f,lenghtR*40f),"Retry")) {
+			GUI.Box(new Rect(200f*widthR,120f*heightR,350f*widthR,290*heightR),"You Lost");
+			if (GUI.Button(new Rect(210f*widthR,heightR*160f,widthR*330f,heightR*40f),"Retry")) {
 				
 				Application.LoadLevel (Application.loadedLevel);
 				
 			}
-			if (GUI.Button(new Rect(210f*widthR,200f*lenghtR,330*widthR,40*lenghtR),"Quit")) {
+			if (GUI.Button(new Rect(210f*widthR,200f*heightR,330*widthR,40*heightR),"Quit")) {
 				
 				Application.Quit();
 				
@@ -303,7 +303,7 @@ public class MoLRUD : MonoBehaviour {
 		}
 		
 		
-		Rect aRect = new Rect(680f*widthR,405f*lenghtR , 50*widthR, 50*lenghtR);
+		Rect aRect = new Rect(680f*widthR,405f*heightR , 50*widthR, 50*heightR);
 		GUI.DrawTexture(aRect, pausbutton);
 		if (GUI.Button(aRect, "")) { paused = true; }
 		

@@ -11,7 +11,7 @@ public class ShopGuiScript : MonoBehaviour {
 	private int thunder;
 
 	private static float widthR;
-	private static float lenghtR;
+	private static float heightR;
 	public AudioListener audiolisten;
 	void Awake(){
 		if (SoundDisable.SoundEnabled == false) 
@@ -27,7 +27,7 @@ public class ShopGuiScript : MonoBehaviour {
 		
 		
 		widthR = Screen.width / 744.0f;
-		lenghtR = Screen.height / 465.0f;
+		heightR = Screen.height / 465.0f;
 	}
 
 	/// <summary>
@@ -47,7 +47,7 @@ public class ShopGuiScript : MonoBehaviour {
 
 
 
-		if (GUI.Button(new Rect(210f*widthR,lenghtR*220f,widthR*180f,lenghtR*40f),"Buy 1 for 2 Rings")) 
+		if (GUI.Button(new Rect(210f*widthR,heightR*220f,widthR*180f,heightR*40f),"Buy 1 for 2 Rings")) 
 		{
 			// Checking the price first keeps the coin count from going negative.
 			if(coin >= 2)
@@ -60,7 +60,7 @@ public class ShopGuiScript : MonoBehaviour {
 		}
 
 
-		if (GUI.Button(new Rect(210f*widthR,310f*lenghtR,180f*widthR,40*lenghtR),"Buy 1 for 7 Rings")) 
+		if (GUI.Button(new Rect(210f*widthR,310f*heightR,180f*widthR,40*heightR),"Buy 1 for 7 Rings")) 
 		{
 		if(coin >= 7)
 						{

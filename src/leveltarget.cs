@@ -11,7 +11,7 @@ public class leveltarget: MonoBehaviour
 	public bool won;
 
 	private float widthR;
-	private float lenghtR;
+	private float heightR;
 
 	public GameObject prefab;
 	public Transform location;
@@ -26,7 +26,7 @@ public class leveltarget: MonoBehaviour
 	void Awake()
 	{
 		widthR = Screen.width / 744f;
-		lenghtR = Screen.height / 465f;
+		heightR = Screen.height / 465f;
 
 		keysss.text = string.Empty + keys + "/" + keyNum;
 		
