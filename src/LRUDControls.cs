@@ -117,7 +117,7 @@ public class LRUDControls : MonoBehaviour {
 
 		if (Input.GetKey (KeyCode.R)) 
 		{
-						// A burst needs forward input, stock left and no burst running; MyMethod2
+						// A burst needs forward input, stock left and no burst running; EndBurst
 						// clears shooting.
 						if (!shooting && (thundertext> 0) && (move >0f)) {
 								shooting = true;
@@ -241,15 +241,15 @@ public class LRUDControls : MonoBehaviour {
 public void ChangeCam()
 	{
 
-		// Shows the rootation2 view for one second; MyMethod then returns to rootation1.
+		// Shows the rootation2 view for one second; RestoreCamera then returns to rootation1.
 		thecamera.transform.position = rootation2.position;
 		thecamera.transform.rotation = rootation2.rotation;
 
-		StartCoroutine(MyMethod());
+		StartCoroutine(RestoreCamera());
 
 	}
 
-	IEnumerator MyMethod() {
+	IEnumerator RestoreCamera() {
 
 		yield return new WaitForSeconds(1);
 
@@ -265,7 +265,7 @@ public void ChangeCam()
 	public void shoot(){
 
 		speed = 5;
-		StartCoroutine(MyMethod2());
+		StartCoroutine(EndBurst());
 
 
 
@@ -274,7 +274,7 @@ public void ChangeCam()
 	/// <summary>
 	/// The burst lasts 0.2 s at five times speed. Another is allowed one second later.
 	/// </summary>
-	IEnumerator MyMethod2() {
+	IEnumerator EndBurst() {
 		
 		yield return new WaitForSeconds(.2f);
 		

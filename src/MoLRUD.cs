@@ -319,11 +319,11 @@ public class MoLRUD : MonoBehaviour {
 		thecamera.transform.position = rootation2.position;
 		thecamera.transform.rotation = rootation2.rotation;
 		
-		StartCoroutine(MyMethod());
+		StartCoroutine(RestoreCamera());
 		
 	}
 	
-	IEnumerator MyMethod() {
+	IEnumerator RestoreCamera() {
 		
 		
 		yield return new WaitForSeconds(1);
@@ -342,7 +342,7 @@ public class MoLRUD : MonoBehaviour {
 	public void shoot(){
 		
 		speed = 5;
-		StartCoroutine(MyMethod2());
+		StartCoroutine(EndBurst());
 		
 		
 		
@@ -351,7 +351,7 @@ public class MoLRUD : MonoBehaviour {
 	/// <summary>
 	/// The burst lasts 0.2 s at five times speed. Another is allowed one second later.
 	/// </summary>
-	IEnumerator MyMethod2() {
+	IEnumerator EndBurst() {
 		
 		
 		yield return new WaitForSeconds(.2f);

@@ -83,11 +83,11 @@ public class MulPosSpawner : MonoBehaviour {
 		Destroy (thingToMake, LifeSpan);
 		
 		
-		StartCoroutine(MyMethod());
+		StartCoroutine(WaitOneSecond());
 		
 	}
 	
-	IEnumerator MyMethod() {
+	IEnumerator WaitOneSecond() {
 		
 		yield return new WaitForSeconds(1);
 		
