@@ -47,7 +47,7 @@ public class leveltarget: MonoBehaviour
 			if(keys == keyNum)
 			{
 				
-				GameObject newspawner = Instantiate(prefab, location.position, location.rotation) as GameObject;
+				Instantiate(prefab, location.position, location.rotation);
 			}
 		}
 		

@@ -30,11 +30,11 @@ public class waveSpawner : MonoBehaviour
 	{
 		// Each call places five copies of prefab, one at each of Pos1 to Pos5, so pressing it
 		// repeatedly stacks more copies.
-		GameObject spawner = Instantiate(prefab, Pos1.position, Pos1.rotation) as GameObject;
-		GameObject spawner2 = Instantiate(prefab, Pos2.position, Pos2.rotation) as GameObject;
-		GameObject spawner3 = Instantiate(prefab, Pos3.position, Pos3.rotation) as GameObject;
-		GameObject spawner4 = Instantiate(prefab, Pos4.position, Pos4.rotation) as GameObject;
-		GameObject spawner5 = Instantiate(prefab, Pos5.position, Pos5.rotation) as GameObject;
+		Instantiate(prefab, Pos1.position, Pos1.rotation);
+		Instantiate(prefab, Pos2.position, Pos2.rotation);
+		Instantiate(prefab, Pos3.position, Pos3.rotation);
+		Instantiate(prefab, Pos4.position, Pos4.rotation);
+		Instantiate(prefab, Pos5.position, Pos5.rotation);
 	}
 
 
