@@ -98,7 +98,7 @@ public class MoLRUD : MonoBehaviour {
 				
 				
 				secondPressPos = new Vector2 (myTouch.position.x, myTouch.position.y);
-				currentSwipe = new Vector3(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+				currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 				
 				
 				// On the unit vector, |x| < 0.5 means within 30 degrees of vertical, and |y| < 0.5

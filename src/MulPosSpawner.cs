@@ -36,7 +36,7 @@ public class MulPosSpawner : MonoBehaviour {
 		
 		// Range(1,7) returns 1 to 6. Rolls of 5 and 6 spawn nothing, so each location gets one
 		// roll in six.
-		int myRandomNumber = Mathf.Abs(Random.Range(1,7));
+		int myRandomNumber = Random.Range(1,7);
 		
 		
 		// The timer resets even on an empty roll, so rolls happen every interval.

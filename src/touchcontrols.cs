@@ -40,7 +40,7 @@ public class touchcontrols : MonoBehaviour
 				secondPressPos = new Vector2(t.position.x,t.position.y);
 				
 				//create vector from the two points
-				currentSwipe = new Vector3(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+				currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 				
 				//normalize the 2d vector
 				currentSwipe.Normalize();

@@ -103,8 +103,6 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180);
 		public const float Rad2Deg = (float)(180 / Math.PI);
-
-		public static int Abs(int value) { return Math.Abs(value); }
 	}
 
 	public static class Random
