@@ -31,10 +31,10 @@ static class Host
 		target.SendMessage("OnCollisionEnter", new Collision(other));
 	}
 
-	public static void Hold(KeyCode key)
+	public static void Hold(KeyCode key, int frames = 1)
 	{
 		Engine.Keys.Add(key);
-		Engine.Step();
+		Engine.Step(frames);
 		Engine.Keys.Remove(key);
 	}
 

@@ -111,9 +111,7 @@ public class MenuTests
 		new GameObject("Menu").AddComponent<Menu>();
 		Engine.Step();
 		// A press lasts a few frames, and it pauses once.
-		Engine.Keys.Add(KeyCode.P);
-		Engine.Step(2);
-		Engine.Keys.Remove(KeyCode.P);
+		Host.Hold(KeyCode.P, 2);
 		Engine.Step();
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains(Engine.Drawn, d => d.Value == "Game Paused");

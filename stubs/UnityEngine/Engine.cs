@@ -32,7 +32,7 @@ namespace UnityEngine
 		public static Touch[] Touches = new Touch[0];
 		/// <summary>Unscaled seconds that a frame lasts. FixedUpdate runs once for each 0.02 s of
 		/// scaled time: none while time stands still, several in a long frame.</summary>
-		public static float FrameTime = 0.02f;
+		public static float FrameTime = FixedDeltaTime;
 
 		/// <summary>A point (screen points from the top left) that the next OnGUI clicks.</summary>
 		public static Vector2? Click;
@@ -47,7 +47,7 @@ namespace UnityEngine
 			scene.Clear(); pending.Clear(); routines.Clear(); dying.Clear(); Builders.Clear();
 			Keys.Clear(); keysBefore.Clear(); keysDown.Clear(); Axes.Clear(); Drawn.Clear();
 			Acceleration = new Vector3(0, 0, 0); Touches = new Touch[0]; Click = null;
-			now = fixedNow = 0; FrameTime = 0.02f; levelToLoad = null; QuitCalled = false; Time.timeScale = 1;
+			now = fixedNow = 0; FrameTime = FixedDeltaTime; levelToLoad = null; QuitCalled = false; Time.timeScale = 1;
 			PlayerPrefs.DeleteAll();
 			Levels.Clear(); Levels.AddRange(levels);
 			Application.loadedLevel = 0;
